@@ -1,0 +1,7 @@
+namespace com.quavanex.catjdialog
+{
+	public interface CATIDialogSizer
+	{
+		CATSize getSize(object obj);
+	}
+}
