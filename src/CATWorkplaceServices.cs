@@ -31,10 +31,10 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		
 		private java.lang.StringBuffer msgResults;
 		
-		private static CATTrace _trace;
+		private static CATTrace _trace = new CATTrace("CATWorkplaceServices");
 
 		private CATSetting settings = null;
-		private static string SettingsName;
+		private static string SettingsName = "CATWorkplaceServices";
 
 		public virtual void initConfig(CATSession ses, string iServlet, int iadmin)
 		{
@@ -216,9 +216,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 						// element, so an eapplication file with an empty command node is dropped
 						// and its slot is overwritten by the next file.
 						if ( switchCmd == true ) j++;
-						// The method returns here without the final copy below, so when the limit
-						// of nbMaxCmds is reached cmdDICO keeps whatever it held before this call.
-						if(j==nbMaxCmds) { PERR("Too many eapplications (max="+nbMaxCmds+")"); return; }
+						if(j==nbMaxCmds) { PERR("Too many eapplications (max="+nbMaxCmds+")"); break; }
 					}			
 				}
 				// Copy pages dictionnary into an array, const size
@@ -343,6 +341,12 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 											p1.setEditor(pageEditor); 
 
 									}
+									if (pageType!=null)
+									{
+										CATPageProfile p1 = w[j].getPage(pageName);
+										if (p1!=null)
+											p1.setType(pageType); 
+									}
 									int pos = 0;
 									//for each "App" or "GC" childnode ...
 									for( Enumeration e2 = ((CATXmlDefaultNode)page).getChildren() ; e2.hasMoreElements() ;)
@@ -384,16 +388,6 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 											w[j].addAppInstance(pageName, refA, __gc);
 
 										}
-										// The page type is set again for every child node,
-										// including ones that are neither App nor GC, so a page
-										// with no children never gets its type set.
-										if (pageType!=null)
-										{
-											CATPageProfile p1 = w[j].getPage(pageName);
-											if (p1!=null)
-												p1.setType(pageType); 
-										}
-										
 									}																	
 								}
 							}
@@ -570,13 +564,11 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			nbCol = (idxC2-idxC1) + 1;
 			string[] t_tp = new string[nbCol];
 
-			// With a single column the component is always read from column 0, whatever first
-			// column the grid reports.
 			if (nbCol == 1) // one col  set 100 %  width to portlet
 			{
 				for (int j=idxR1; j<(idxR2+1); j++)
 				{
-					CATAppInstanceProfile ap = (CATAppInstanceProfile)_g.getComponent(0, j);
+					CATAppInstanceProfile ap = (CATAppInstanceProfile)_g.getComponent(idxC1, j);
 					  ap.WidthPercent = "100";
 				}
 			}
@@ -585,6 +577,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				for(int i = idxR1; i < idxR2+1; i++)   // for each row between first and last row
 				{
 					int var = 0;
+					CATAppInstanceProfile[] t_ap = new CATAppInstanceProfile[nbCol];
 					//Then for each column between first and last column
 					for(int j = idxC1; j < idxC2+1; j++) 
 					{
@@ -595,9 +588,14 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 							// getAppFromId returns null for an unknown id, so ap_p is dereferenced
 							// here without a check.
 							t_tp[var] = ap_p.IframeWidth;
+							t_ap[var] = ap;
 							var++;
 						}
 					}
+					// Each portlet of the row gets its share of the row's iframe widths.
+					int sum = 0;
+					for(int k = 0; k < var; k++) sum += java.lang.Integer.parseInt(t_tp[k]);
+					for(int k = 0; k < var; k++) t_ap[k].WidthPercent = (java.lang.Integer.parseInt(t_tp[k]) * 100 / sum).ToString();
 				}
 
 			}
@@ -665,8 +663,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		
 		public virtual CATAppProfile getApplicationProfile(int index)
 		{
-			// Only the upper bound is checked; a negative index is passed on to the array.
-			if ( cmdDICO==null || (index >= cmdDICO.Length) )
+			if ( cmdDICO==null || index < 0 || (index >= cmdDICO.Length) )
 				return null;
 			return cmdDICO[index];
 		}
