@@ -5,7 +5,7 @@ namespace com.quavanex.catjsystem
 {
 	public class CATUtilities
 	{
-		// The files directly in root+relPath whose names end with suffix, for each root of the
+		// The files directly in root+relPath whose paths end with suffix, for each root of the
 		// concatenation in turn and in name order within it; null when none matches.
 		public static File[] searchFiles(string concat, string relPath, string suffix)
 		{
