@@ -569,6 +569,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				for (int j=idxR1; j<(idxR2+1); j++)
 				{
 					CATAppInstanceProfile ap = (CATAppInstanceProfile)_g.getComponent(idxC1, j);
+					if (ap != null)
 					  ap.WidthPercent = "100";
 				}
 			}
@@ -585,8 +586,8 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 						if(ap != null) 
 						{
 							CATAppProfile ap_p = getAppFromId(ap.RefAppId);
-							// getAppFromId returns null for an unknown id, so ap_p is dereferenced
-							// here without a check.
+							// An unknown application, or one with no iframe width, gets no share.
+							if (ap_p == null || ap_p.IframeWidth == null) continue;
 							t_tp[var] = ap_p.IframeWidth;
 							t_ap[var] = ap;
 							var++;
@@ -698,8 +699,8 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		
 		public virtual int updateAppConfig(CATConfigEAppServer eac, string temppath)
 		{
-			// Returns 1 when no config is given or no session is available to create settings, and
-			// 0 otherwise.
+			// Returns 1 when no config is given, no session is available to create settings, or the
+			// settings can't be saved, and 0 otherwise.
 			if (eac==null) 
 				return 1;
 
@@ -712,10 +713,11 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				curEnv = curSession.getEnv();
 				settings = new CATSetting(curEnv,true);
 			}
+			int rc = 0;
 			try 
 			{
 				// Values are written and saved before the in-memory config changes; if saving
-				// throws, the error is only printed and the new config is still applied below.
+				// throws, the error is printed, 1 is returned and the new config is still applied below.
 				settings.setString(SettingsName,"AppHostName", eac.Server,0);
 				int port = eac.Port;
 				settings.setInt(SettingsName, "AppPort", port,0);
@@ -726,7 +728,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				settings.saveRepo(SettingsName);
 			}
 			catch(CATSystemException e)
-			{ e.printStackTrace(); }
+			{ e.printStackTrace(); rc = 1; }
 
 			// The new server, port and urlroot are then written into every loaded application,
 			// with port 0 again stored as an empty string.
@@ -750,7 +752,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 					cmdDICO[i].URLRoot = appServerConf.URLRoot;
 				}
 			}	
-			return 0;
+			return rc;
 		}
 		
 		public virtual string getGenerativePortletClass()
@@ -772,11 +774,18 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				PERR("CATWorkplaceServices.getSize("+api.RefAppId+") --> application profile not found!");
 				return new CATSize(0,0);
 			}
-			// IframeWidth and IframeHeight come as strings from the eapplication file and are
-			// parsed here with no default, so a missing or non-numeric value fails instead of
-			// returning a size.
-			CATSize size = new CATSize(java.lang.Integer.parseInt(ap.IframeWidth),java.lang.Integer.parseInt(ap.IframeHeight));
-			return size;
+			// IframeWidth and IframeHeight come as strings from the eapplication file; a missing or
+			// non-numeric value gives a size of 0,0.
+			try
+			{
+				CATSize size = new CATSize(java.lang.Integer.parseInt(ap.IframeWidth),java.lang.Integer.parseInt(ap.IframeHeight));
+				return size;
+			}
+			catch(java.lang.NumberFormatException)
+			{
+				PERR("CATWorkplaceServices.getSize("+api.RefAppId+") --> no iframe size!");
+				return new CATSize(0,0);
+			}
 		}
 		
 		public virtual string getNLS(CATMessageCatalog msgc, string file, string path)

@@ -25,11 +25,22 @@ namespace java.lang
 		}
 	}
 
+	public class NumberFormatException : System.FormatException
+	{
+		public NumberFormatException(string message) : base(message)
+		{
+		}
+	}
+
 	public class Integer
 	{
+		// Throws NumberFormatException when s is null or not a number.
 		public static int parseInt(string s)
 		{
-			return int.Parse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
+			int value;
+			if (!int.TryParse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out value))
+				throw new NumberFormatException("Not a number: " + s);
+			return value;
 		}
 	}
 }

@@ -159,27 +159,36 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
 		[Fact]
 		public void getSizeReadsTheIframeSize()
 		{
+			write("eapplications/c.XMLeApp", "<e><Command><command>c</command></Command></e>");
 			CATWorkplaceServices services = load(0);
 			CATSize size = services.getSize(instances(services, "w1", "P1")[1]);
 			Assert.Equal(new[] { 600, 100 }, new[] { size.width, size.height });
 			size = services.getSize(new CATAppInstanceProfile("zz", null));
 			Assert.Equal(new[] { 0, 0 }, new[] { size.width, size.height });
 			Assert.Contains("ERROR: CATWorkplaceServices.getSize(zz) --> application profile not found!", results(services));
+			size = services.getSize(new CATAppInstanceProfile("c", null));
+			Assert.Equal(new[] { 0, 0 }, new[] { size.width, size.height });
 		}
 
 		[Fact]
 		public void adaptPortletWidthSharesEachRow()
 		{
+			write("eapplications/c.XMLeApp", "<e><Command><command>c</command></Command></e>");
 			CATWorkplaceServices services = load(0);
-			foreach (string[] page in new[] { new[] { "w1", "P1", "25", "75", "100" }, new[] { "w2", "P3", "100", "100" } })
+			Func<CATAppInstanceProfile[], string[]> widths = list =>
 			{
-				CATAppInstanceProfile[] list = instances(services, page[0], page[1]);
 				CATGrid grid = new CATGrid();
 				foreach (CATAppInstanceProfile inst in list)
 					grid.add(inst, inst.GC);
 				services.adaptPortletWidth(grid);
-				Assert.Equal(page[2..], Array.ConvertAll(list, i => i.WidthPercent));
-			}
+				return Array.ConvertAll(list, i => i.WidthPercent);
+			};
+			Assert.Equal(new[] { "25", "75", "100" }, widths(instances(services, "w1", "P1")));
+			Assert.Equal(new[] { "100", "100" }, widths(instances(services, "w2", "P3")));
+			// An empty cell of one column, an unknown application and one with no iframe width are passed over.
+			Assert.Equal(new[] { "100", "100" }, widths(new[] { new CATAppInstanceProfile("a", new GC(0, 0, 1, 1, 0, 0)), new CATAppInstanceProfile("a", new GC(0, 2, 1, 1, 0, 0)) }));
+			Assert.Equal(new[] { "100", null, null }, widths(new[] { new CATAppInstanceProfile("a", new GC(0, 0, 1, 1, 0, 0)),
+				new CATAppInstanceProfile("zz", new GC(1, 0, 1, 1, 0, 0)), new CATAppInstanceProfile("c", new GC(2, 0, 1, 1, 0, 0)) }));
 		}
 
 		[Fact]
