@@ -146,9 +146,9 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 					// The id is the file name up to its first dot, so "a.b.XMLeApp" gives "a"; the
 					// NLS lookups below use this raw id, while the stored Id has '/', '&' and
 					// spaces turned into '_'.
-					int iDoublePoint = idCmd.IndexOf('.');
-					if( iDoublePoint != -1 )
-						idCmd = idCmd.Substring( 0, iDoublePoint );  
+					int iDot = idCmd.IndexOf('.');
+					if( iDot != -1 )
+						idCmd = idCmd.Substring( 0, iDot );  
 					
 					string idCmdFormat = formatForId(idCmd);
 					ap[j].Id=idCmdFormat;
@@ -253,9 +253,9 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 					if(j==nbMaxWkps) { PERR("Too many workplaces"); break; }    
 					
 					string idWp  = file.getName();
-					int iDoublePoint = idWp.IndexOf('.');
-					if( iDoublePoint != -1 )
-						idWp = idWp.Substring( 0, iDoublePoint );  
+					int iDot = idWp.IndexOf('.');
+					if( iDot != -1 )
+						idWp = idWp.Substring( 0, iDot );  
 					
 					CATXMLNode rootDico = CATXMLNode.createNode( file );
 					string name = null;
@@ -382,10 +382,10 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 											//If no X no Y in element -> add them automaticaly
 											if(!bX) { tmp[1] = pos; pos++; }
 											
-											GC __gc = new GC(tmp[0], tmp[1], tmp[2], tmp[3], tmp[4], tmp[5]);
+											GC gc = new GC(tmp[0], tmp[1], tmp[2], tmp[3], tmp[4], tmp[5]);
 											
 											string refA = appInstNode.getAttr("Name",null);
-											w[j].addAppInstance(pageName, refA, __gc);
+											w[j].addAppInstance(pageName, refA, gc);
 
 										}
 									}																	
@@ -508,10 +508,10 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			int size=0;
 			for( int i=0;i<l_nbC;i++ ) 
 			{  
-				CATAppProfile toto=getAppFromId(l_apps[i]);
-				if (toto!=null)
+				CATAppProfile app=getAppFromId(l_apps[i]);
+				if (app!=null)
 				{
-					cap[size]= getAppFromId(l_apps[i]);
+					cap[size]= app;
 					size++;
 				}
 			}
@@ -562,7 +562,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			idxR2 = _g.getLastRow();
 
 			nbCol = (idxC2-idxC1) + 1;
-			string[] t_tp = new string[nbCol];
+			string[] t_width = new string[nbCol];
 
 			if (nbCol == 1) // one col  set 100 %  width to portlet
 			{
@@ -577,7 +577,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			{
 				for(int i = idxR1; i < idxR2+1; i++)   // for each row between first and last row
 				{
-					int var = 0;
+					int nbWidths = 0;
 					CATAppInstanceProfile[] t_ap = new CATAppInstanceProfile[nbCol];
 					//Then for each column between first and last column
 					for(int j = idxC1; j < idxC2+1; j++) 
@@ -588,15 +588,15 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 							CATAppProfile ap_p = getAppFromId(ap.RefAppId);
 							// An unknown application, or one with no iframe width, gets no share.
 							if (ap_p == null || ap_p.IframeWidth == null) continue;
-							t_tp[var] = ap_p.IframeWidth;
-							t_ap[var] = ap;
-							var++;
+							t_width[nbWidths] = ap_p.IframeWidth;
+							t_ap[nbWidths] = ap;
+							nbWidths++;
 						}
 					}
 					// Each portlet of the row gets its share of the row's iframe widths.
 					int sum = 0;
-					for(int k = 0; k < var; k++) sum += java.lang.Integer.parseInt(t_tp[k]);
-					for(int k = 0; k < var; k++) t_ap[k].WidthPercent = (java.lang.Integer.parseInt(t_tp[k]) * 100 / sum).ToString();
+					for(int k = 0; k < nbWidths; k++) sum += java.lang.Integer.parseInt(t_width[k]);
+					for(int k = 0; k < nbWidths; k++) t_ap[k].WidthPercent = (java.lang.Integer.parseInt(t_width[k]) * 100 / sum).ToString();
 				}
 
 			}
@@ -627,10 +627,10 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			else
 			{
 				//dump des commandes
-				int __max = cmdDICO.Length;
-				POUT("Number of apps: " + __max);
-				for(int __k=0;__k<__max;__k++)
-					POUT("--- app #" + __k + "=" + cmdDICO[__k].Id);
+				int nbApps = cmdDICO.Length;
+				POUT("Number of apps: " + nbApps);
+				for(int k=0;k<nbApps;k++)
+					POUT("--- app #" + k + "=" + cmdDICO[k].Id);
 			}
 
 			//DISPLAY WORKSPACE
