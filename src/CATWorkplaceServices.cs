@@ -71,8 +71,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			rootWS = curEnv.getValue("CATInstallPath",null);
 
 			string lang = getCurrentLanguage();
-			CATMessageCatalog msgc;
-			msgc= new CATMessageCatalog(curEnv, lang);
+			CATMessageCatalog msgc= new CATMessageCatalog(curEnv, lang);
 			
 			// Applications must be loaded before workplaces, because workplace pages refer to
 			// applications by id.
@@ -150,8 +149,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 					if( iDot != -1 )
 						idCmd = idCmd.Substring( 0, iDot );  
 					
-					string idCmdFormat = formatForId(idCmd);
-					ap[j].Id=idCmdFormat;
+					ap[j].Id=formatForId(idCmd);
 					
 					if( rootDico != null )
 					{
@@ -309,9 +307,6 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 							{
 								//SET WP NAME + WP_ID
 								w[j].setName(wpTitle);
-								// The formatted title is not used after this line; the workplace
-								// id is always the file name up to its first dot.
-								wpTitle = formatForId(wpTitle);
 								
 								//use the file name as the workplace id
 								w[j].setId(idWp);
@@ -458,7 +453,6 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		{
 			if(wpp == null) return null;
 			
-			bool t=true;
 			int nbMax = wpp.Length;
 			string[] l_apps = new string[nbMaxInstCmds];
 			int nbC=0;
@@ -466,7 +460,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			{
 				// only_show 0 takes every workplace; 1 takes only those whose ShowFlg is set; any
 				// other value takes none.
-				if(only_show == 0 || (only_show == 1 && wpp[i].ShowFlg == t)) 
+				if(only_show == 0 || (only_show == 1 && wpp[i].ShowFlg)) 
 				{
 					CATPageProfile[] pgp = wpp[i].getPages();
 					if(pgp != null) 
@@ -688,8 +682,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		{
 			if (curSession==null)
 				return null;
-			string lang = curSession.getLocale();
-			return lang;
+			return curSession.getLocale();
 		}
 
 		public virtual string getTempRepPath()
@@ -719,8 +712,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 				// Values are written and saved before the in-memory config changes; if saving
 				// throws, the error is printed, 1 is returned and the new config is still applied below.
 				settings.setString(SettingsName,"AppHostName", eac.Server,0);
-				int port = eac.Port;
-				settings.setInt(SettingsName, "AppPort", port,0);
+				settings.setInt(SettingsName, "AppPort", eac.Port,0);
 				settings.setString(SettingsName,"AppURLRoot",eac.URLRoot,0);
 				
 				if (temppath!=null)
@@ -778,8 +770,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 			// non-numeric value gives a size of 0,0.
 			try
 			{
-				CATSize size = new CATSize(java.lang.Integer.parseInt(ap.IframeWidth),java.lang.Integer.parseInt(ap.IframeHeight));
-				return size;
+				return new CATSize(java.lang.Integer.parseInt(ap.IframeWidth),java.lang.Integer.parseInt(ap.IframeHeight));
 			}
 			catch(java.lang.NumberFormatException)
 			{
@@ -790,8 +781,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		
 		public virtual string getNLS(CATMessageCatalog msgc, string file, string path)
 		{
-			string ress = msgc.get(file, path);
-			return ress;
+			return msgc.get(file, path);
 		}
 		
 		public virtual string formatForId(string ch)
